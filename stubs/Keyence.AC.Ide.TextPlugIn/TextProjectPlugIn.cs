@@ -18,6 +18,7 @@ namespace Keyence.AC.Ide.TextPlugIn
         private String[] _extensions;
         private Boolean _canOpenAnyFile;
 
+        private IGroupPlugInHost _groupHost;
         private IProjectDataPlugInHost _dataHost;
 
         private List<String> _lines;
@@ -64,7 +65,18 @@ namespace Keyence.AC.Ide.TextPlugIn
         /// </summary>
         public Boolean Initialize(IGroupPlugInHost host)
         {
+            _groupHost = host;
             return _canInitialize;
+        }
+
+        /// <summary>
+        /// Change the extensions of the project files, and ask the host to update the group info.
+        /// </summary>
+        /// <param name="extensions">The new extensions.</param>
+        public void ChangeProjectFileExtensions(params String[] extensions)
+        {
+            _extensions = extensions;
+            _groupHost.UpdateGroupInfo(this);
         }
 
         #endregion

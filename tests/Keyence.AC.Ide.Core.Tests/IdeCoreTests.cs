@@ -46,14 +46,21 @@ namespace Keyence.AC.Ide.Core.Tests
             return execInfo;
         }
 
-        private IdeCore StartWithOpenProject(params String[] lines)
+        private OpenedProjectInfo Open(IdeCore core, Boolean dirty, params String[] lines)
         {
-            IdeCore core = Start(_plugIn);
             OpenedProjectInfo opened = new OpenedProjectInfo();
             opened.TargetExtension = ".txt";
             opened.FilePath = Path.Combine(_folder, "opened.txt");
             opened.RawData = lines;
+            opened.Dirty = dirty;
             core.SetOpenedProjectInfo(opened);
+            return opened;
+        }
+
+        private IdeCore StartWithOpenProject(params String[] lines)
+        {
+            IdeCore core = Start(_plugIn);
+            Open(core, false, lines);
             return core;
         }
 
@@ -164,12 +171,7 @@ namespace Keyence.AC.Ide.Core.Tests
             IdeCore core = StartWithOpenProject("A");
             _plugIn.AddLine("edit");
 
-            OpenedProjectInfo opened = new OpenedProjectInfo();
-            opened.TargetExtension = ".txt";
-            opened.FilePath = Path.Combine(_folder, "dirty.txt");
-            opened.RawData = new[] { "B" };
-            opened.Dirty = true;
-            core.SetOpenedProjectInfo(opened);
+            OpenedProjectInfo opened = Open(core, true, "B");
 
             Assert.Equal(new[] { "B" }, Lines(core));
             Assert.Equal(opened.FilePath, core.CurrentTargetFilePath);
@@ -177,8 +179,7 @@ namespace Keyence.AC.Ide.Core.Tests
             Assert.False(core.CanUndo());
             Assert.True(core.IsCurrentProjectDirty());
 
-            opened.Dirty = false;
-            core.SetOpenedProjectInfo(opened);
+            Open(core, false, "B");
             Assert.False(core.IsCurrentProjectDirty());
         }
 
@@ -289,6 +290,18 @@ namespace Keyence.AC.Ide.Core.Tests
             Assert.False(core.CanUndo());
             Assert.True(core.CanRedo());
             Assert.Empty(Lines(core));
+        }
+
+        [Fact]
+        public void UpdateGroupInfoMakesCoreSelectByNewGroupInfo()
+        {
+            IdeCore core = Start(_plugIn);
+            String path = WriteProject("robot.prg", "MOVE P1");
+
+            _plugIn.ChangeProjectFileExtensions(".prg");
+            core.OpenTargetFileFromExecInfo(Task(path, null));
+
+            Assert.Equal(new[] { "MOVE P1" }, Lines(core));
         }
 
         [Fact]

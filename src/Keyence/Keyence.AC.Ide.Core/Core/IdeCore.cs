@@ -249,7 +249,7 @@ namespace Keyence.AC.Ide.Core
 
         public void UpdateGroupInfo(IGroupPlugIn plugIn)
         {
-            throw new IdeApplicationException();
+            GetPlugInGroups();
         }
 
         public void UpdateBuildParameters(IBuildPlugIn plugIn)
