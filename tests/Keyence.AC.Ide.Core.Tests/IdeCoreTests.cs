@@ -64,7 +64,7 @@ namespace Keyence.AC.Ide.Core.Tests
             return core;
         }
 
-        private List<String> Lines(IdeCore core)
+        private static List<String> Lines(IdeCore core)
         {
             return (List<String>)core.CurrentProjectRawData;
         }
