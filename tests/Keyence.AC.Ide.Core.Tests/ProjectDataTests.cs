@@ -39,6 +39,7 @@ namespace Keyence.AC.Ide.Core.Tests
             using (ProjectData projectData = new ProjectData(".prj"))
             {
                 Assert.False(projectData.LoadFromFile(Path.Combine(_folder, "missing.prj")));
+                Assert.False(projectData.LoadFromFile(_folder));    // a path that is denied to read
                 Assert.Null(projectData.DataFileName);
                 Assert.False(projectData.SaveToFile(Path.Combine(_folder, "no", "such", "folder.prj")));
             }

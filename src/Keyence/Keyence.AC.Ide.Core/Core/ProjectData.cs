@@ -77,6 +77,11 @@ namespace Keyence.AC.Ide.Core
                 DebugLogPrinter.WriteLine(exception.Message);
                 return false;
             }
+            catch (UnauthorizedAccessException exception)
+            {
+                DebugLogPrinter.WriteLine(exception.Message);
+                return false;
+            }
             catch (ArgumentException exception)
             {
                 DebugLogPrinter.WriteLine(exception.Message);
