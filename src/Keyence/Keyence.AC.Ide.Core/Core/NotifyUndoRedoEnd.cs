@@ -5,58 +5,58 @@ namespace Keyence.AC.Ide.Core
 {
     class NotifyUndoRedoEnd
     {
-        Dictionary<ProjectDataPlugInRefalece, List<DataOperation>> _map = new Dictionary<ProjectDataPlugInRefalece, List<DataOperation>>();
+        Dictionary<ProjectDataPlugInReference, List<DataOperation>> _map = new Dictionary<ProjectDataPlugInReference, List<DataOperation>>();
 
         public void Add(DataOperation operation)
         {
-            List<DataOperation> solid;
+            List<DataOperation> operations;
 
-            ProjectDataPlugInRefalece plugIn = new ProjectDataPlugInRefalece(operation.DataPlugIn);
-            if (_map.TryGetValue(plugIn, out solid) == false)
+            ProjectDataPlugInReference plugIn = new ProjectDataPlugInReference(operation.DataPlugIn);
+            if (_map.TryGetValue(plugIn, out operations) == false)
             {
-                solid = new List<DataOperation>();
-                _map.Add(plugIn, solid);
+                operations = new List<DataOperation>();
+                _map.Add(plugIn, operations);
             }
-            solid.Add(operation);
+            operations.Add(operation);
         }
 
         public void NotifyUndo()
         {
-            foreach (KeyValuePair<ProjectDataPlugInRefalece, List<DataOperation>> plus in _map)
+            foreach (KeyValuePair<ProjectDataPlugInReference, List<DataOperation>> pair in _map)
             {
-                plus.Key.Core.EndUndoTransaction(plus.Value.ToArray());
+                pair.Key.PlugIn.EndUndoTransaction(pair.Value.ToArray());
             }
         }
 
         public void NotifyRedo()
         {
-            foreach (KeyValuePair<ProjectDataPlugInRefalece, List<DataOperation>> plus in _map)
+            foreach (KeyValuePair<ProjectDataPlugInReference, List<DataOperation>> pair in _map)
             {
-                plus.Key.Core.EndRedoTransaction(plus.Value.ToArray());
+                pair.Key.PlugIn.EndRedoTransaction(pair.Value.ToArray());
             }
         }
 
-        class ProjectDataPlugInRefalece
+        class ProjectDataPlugInReference
         {
-            IProjectDataPlugIn _core;
+            IProjectDataPlugIn _plugIn;
 
-            public IProjectDataPlugIn Core
+            public IProjectDataPlugIn PlugIn
             {
-                get { return _core; }
+                get { return _plugIn; }
             }
 
-            public ProjectDataPlugInRefalece(IProjectDataPlugIn core)
+            public ProjectDataPlugInReference(IProjectDataPlugIn plugIn)
             {
-                _core = core;
+                _plugIn = plugIn;
             }
 
             public override bool Equals(object obj)
             {
-                ProjectDataPlugInRefalece r = obj as ProjectDataPlugInRefalece;
+                ProjectDataPlugInReference r = obj as ProjectDataPlugInReference;
                 if (r == null)
                     return false;
 
-                return Object.ReferenceEquals(_core, r._core);
+                return Object.ReferenceEquals(_plugIn, r._plugIn);
             }
 
             public override int GetHashCode()

@@ -18,7 +18,7 @@ namespace Keyence.AC.Ide.Core
         private int _transactionNo;
 
         private List<DataOperation> _oneTransactionOperationList;
-        private int _oneTransactionCheck;
+        private int _openTransactionCount;
 
         private Boolean _undoRedoOperationRunning = false;
 
@@ -76,11 +76,11 @@ namespace Keyence.AC.Ide.Core
                 return ProjectDataPlugInInformation.InvalidTransaction;
             }
 
-            if (_oneTransactionCheck == 0)
+            if (_openTransactionCount == 0)
             {
                 _oneTransactionOperationList = new List<DataOperation>();
             }
-            _oneTransactionCheck++;
+            _openTransactionCount++;
             _transactionNo++;
 
             return _transactionNo;
@@ -91,8 +91,8 @@ namespace Keyence.AC.Ide.Core
             if (_undoRedoOperationRunning == true || _oneTransactionOperationList == null)
                 return;
 
-            _oneTransactionCheck--;
-            if (_oneTransactionCheck != 0)
+            _openTransactionCount--;
+            if (_openTransactionCount != 0)
             {
                 return;
             }
@@ -150,7 +150,7 @@ namespace Keyence.AC.Ide.Core
                 return false;
             }
 
-            NotifyUndoRedoEnd nureipc = new NotifyUndoRedoEnd();
+            NotifyUndoRedoEnd notifyUndoRedoEnd = new NotifyUndoRedoEnd();
 
             _undoRedoOperationRunning = true;
 
@@ -161,7 +161,7 @@ namespace Keyence.AC.Ide.Core
                 if (data.DataPlugIn != null)
                 {
                     data.DataPlugIn.UndoDataOperation(data);
-                    nureipc.Add(data);
+                    notifyUndoRedoEnd.Add(data);
                 }
                 --_dirtyCount;
             }
@@ -171,7 +171,7 @@ namespace Keyence.AC.Ide.Core
 
             FireUndoListChangedEvent();
 
-            nureipc.NotifyUndo();
+            notifyUndoRedoEnd.NotifyUndo();
 
             return true;
         }
@@ -183,7 +183,7 @@ namespace Keyence.AC.Ide.Core
                 return false;
             }
 
-            NotifyUndoRedoEnd nureipc = new NotifyUndoRedoEnd();
+            NotifyUndoRedoEnd notifyUndoRedoEnd = new NotifyUndoRedoEnd();
 
             _undoRedoOperationRunning = true;
 
@@ -193,7 +193,7 @@ namespace Keyence.AC.Ide.Core
                 if (data.DataPlugIn != null)
                 {
                     data.DataPlugIn.RedoDataOperation(data);
-                    nureipc.Add(data);
+                    notifyUndoRedoEnd.Add(data);
                 }
                 ++_dirtyCount;
             }
@@ -203,7 +203,7 @@ namespace Keyence.AC.Ide.Core
 
             FireUndoListChangedEvent();
 
-            nureipc.NotifyRedo();
+            notifyUndoRedoEnd.NotifyRedo();
 
             return true;
         }
