@@ -30,20 +30,7 @@ namespace Keyence.AC.Ide.Core
 
         #region Events
 
-        private EventHandler<UndoListEventArgs> _undoListChanged;
-        internal event EventHandler<UndoListEventArgs> UndoListChanged
-        {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            add
-            {
-                _undoListChanged += value;
-            }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            remove
-            {
-                _undoListChanged -= value;
-            }
-        }
+        internal event EventHandler<UndoListEventArgs> UndoListChanged;
         #endregion
 
         #region Current target
@@ -230,9 +217,9 @@ namespace Keyence.AC.Ide.Core
 
         private void FireUndoListChangedEvent()
         {
-            if (this._undoListChanged != null)
+            if (this.UndoListChanged != null)
             {
-                _undoListChanged(this, new UndoListEventArgs(0 < _undoStack.Count, 0 < _redoStack.Count));
+                UndoListChanged(this, new UndoListEventArgs(0 < _undoStack.Count, 0 < _redoStack.Count));
             }
         }
 
