@@ -111,8 +111,7 @@ namespace Keyence.AC.Ide.Core
         /// <param name="data2">The second object to be compared.</param>
         public static bool operator !=(BuildParameter data1, BuildParameter data2)
         {
-            bool result = data1 == data2;
-            return !result;
+            return !(data1 == data2);
         }
         #endregion
     }

@@ -214,14 +214,13 @@ namespace Keyence.AC.Ide.Core
         {
             IPlugInGroupInfo groupInfo = null;
 
-            String fileExtension = extension;
             foreach (IPlugInGroupInfo group in this.plugInGroupArray)
             {
                 String[] fileExtensionArray = group.GetProjectFileExtensions();
                 foreach (String extensionOfPlugIn in fileExtensionArray)
                 {
                     // Is data-file ?
-                    if (String.Compare(fileExtension, extensionOfPlugIn, true, CultureInfo.CurrentCulture) == 0)
+                    if (String.Compare(extension, extensionOfPlugIn, true, CultureInfo.CurrentCulture) == 0)
                     {
                         groupInfo = group;
                         break;
@@ -481,8 +480,7 @@ namespace Keyence.AC.Ide.Core
             {
                 Object rawData = null;
 
-                String targetExtension = this.CurrentTargetExtension;
-                IPlugInGroupInfo group = GetGroupFromTargetFileExtension(targetExtension);
+                IPlugInGroupInfo group = GetGroupFromTargetFileExtension(this.CurrentTargetExtension);
                 if (group == null)
                 {
                     return null;
@@ -513,11 +511,8 @@ namespace Keyence.AC.Ide.Core
 
                 ClearDirtyFlag();
 
-                IPlugInGroupInfo group = null;
-                BasePlugInInfo[] plugIns = null;
-
-                group = GetGroupFromTargetFileExtension(savedInfo.TargetExtension);
-                plugIns = group.SelectGroupPlugIn(this._ideBase.GetLoadedPlugIns());
+                IPlugInGroupInfo group = GetGroupFromTargetFileExtension(savedInfo.TargetExtension);
+                BasePlugInInfo[] plugIns = group.SelectGroupPlugIn(this._ideBase.GetLoadedPlugIns());
 
                 foreach (BasePlugInInfo plugInInfo in plugIns)
                 {
@@ -540,11 +535,8 @@ namespace Keyence.AC.Ide.Core
                 return;
             }
 
-            IPlugInGroupInfo group = null;
-            BasePlugInInfo[] plugIns = null;
-
-            group = GetGroupFromTargetFileExtension(openedProject.TargetExtension);
-            plugIns = group.SelectGroupPlugIn(this._ideBase.GetLoadedPlugIns());
+            IPlugInGroupInfo group = GetGroupFromTargetFileExtension(openedProject.TargetExtension);
+            BasePlugInInfo[] plugIns = group.SelectGroupPlugIn(this._ideBase.GetLoadedPlugIns());
             foreach (BasePlugInInfo plugInInfo in plugIns)
             {
                 IProjectDataPlugIn dataPlugIn = plugInInfo.Instance as IProjectDataPlugIn;
@@ -584,8 +576,7 @@ namespace Keyence.AC.Ide.Core
 
         public Boolean RequestToCloseTargetData()
         {
-            String target = this.CurrentTargetExtension;
-            IPlugInGroupInfo group = GetGroupFromTargetFileExtension(target);
+            IPlugInGroupInfo group = GetGroupFromTargetFileExtension(this.CurrentTargetExtension);
             if (group == null)
             {
                 return true;
@@ -611,15 +602,12 @@ namespace Keyence.AC.Ide.Core
         {
             if (info != null)
             {
-                IPlugInGroupInfo group = null;
-                BasePlugInInfo[] plugIns = null;
-
-                group = GetGroupFromTargetFileExtension(info.TargetExtension);
+                IPlugInGroupInfo group = GetGroupFromTargetFileExtension(info.TargetExtension);
                 if (group == null)
                 {
                     return;
                 }
-                plugIns = group.SelectGroupPlugIn(this._ideBase.GetLoadedPlugIns());
+                BasePlugInInfo[] plugIns = group.SelectGroupPlugIn(this._ideBase.GetLoadedPlugIns());
 
                 foreach (BasePlugInInfo plugInInfo in plugIns)
                 {
